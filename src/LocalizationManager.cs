@@ -14,8 +14,8 @@ public class LocalizationManager
 
     public const string chinese = "Chinese";
     public const string english = "English";
-    const string japanese = "Japanese.txt";
-    const string russian = "Russian.txt";
+    const string japanese = "Japanese";
+    const string russian = "Russian";
     public string language;
     public static LocalizationManager GetInstance
     {
