@@ -1,6 +1,7 @@
 // A stand-in for the Unity engine, not Unity: web requests, made for real through HttpClient.
 using System;
 using System.IO;
+using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 using UnityEngine.Networking;
@@ -33,7 +34,8 @@ namespace UnityEngine.Networking
 {
     /// <summary>
     /// A GET through HttpClient, which takes its proxy from HTTP_PROXY; a plain path or a file://
-    /// address is read from disk. On failure the text is "" and the failure is printed.
+    /// address is read from disk. On failure the text is "" and the failure is printed. The proxy is
+    /// the one set when the request is sent.
     /// </summary>
     public class UnityWebRequest
     {
@@ -58,11 +60,11 @@ namespace UnityEngine.Networking
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
-            downloadHandler.task = Fetch(url);
+            downloadHandler.task = Fetch(url, HttpClient.DefaultProxy);
             return new UnityWebRequestAsyncOperation(() => isDone);
         }
 
-        static async Task<string> Fetch(string url)
+        static async Task<string> Fetch(string url, IWebProxy proxy)
         {
             try
             {
@@ -70,7 +72,7 @@ namespace UnityEngine.Networking
                 {
                     return File.ReadAllText(url.Contains("://") ? new Uri(url).LocalPath : url);
                 }
-                using (HttpClient client = new HttpClient())
+                using (HttpClient client = new HttpClient(new HttpClientHandler { Proxy = proxy }))
                 {
                     return await client.GetStringAsync(url);
                 }
