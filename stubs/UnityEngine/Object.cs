@@ -12,7 +12,7 @@ namespace UnityEngine
         public string name { get; set; }
         internal bool destroyed;
 
-        /// <summary>The object is gone at the end of the frame.</summary>
+        /// <summary>A GameObject is gone, with its children, at the end of the frame.</summary>
         public static void Destroy(Object obj)
         {
             Host.doomed.Add(obj);
