@@ -1,5 +1,5 @@
 // The start: plays, on the Unity stand-in in stubs/UnityEngine, the scene that Unity would load.
-// Each word read from standard input is a KeyCode name, pressed for one frame; "Escape Escape"
+// Each word read from standard input is a KeyCode name, held for six frames; "Escape Escape"
 // quits through GdtAd's double back. On quitting, the scene is printed.
 using System;
 using System.Collections.Concurrent;
@@ -70,7 +70,7 @@ while (!Host.HasQuit)
     {
         if (Enum.TryParse(word, out KeyCode key))
         {
-            Host.Press(key);
+            Host.Press(key, 6);
         }
         else
         {

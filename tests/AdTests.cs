@@ -92,14 +92,15 @@ public class AdTests
     [Fact]
     public void BackTwiceWithinOneAndAHalfSecondsQuitsAfterOneToast()
     {
-        foreach ((float gap, int toasts, bool quits) in new[] { (0.1f, 1, true), (2f, 2, false) })
+        // A press is held for frames; only the frame it goes down counts.
+        foreach ((int frames, float gap, int toasts, bool quits) in new[] { (1, 0.1f, 1, true), (1, 2f, 2, false), (5, 2f, 2, false) })
         {
             Scene.Reset();
             new GameObject("GdtAd").AddComponent<GdtAd>();
             Host.Frame(0.1f);
-            Host.Press(KeyCode.Escape);
+            Host.Press(KeyCode.Escape, frames);
             Scene.Run(gap);
-            Host.Press(KeyCode.Escape);
+            Host.Press(KeyCode.Escape, frames);
             Host.Frame(0.1f);
 
             Assert.Equal(toasts, Regex.Matches(Scene.Output, @"\[Toast\]").Count);

@@ -109,8 +109,14 @@ namespace UnityEngine
 
     public static class Input
     {
-        /// <summary>True in the frame in which the host presses the key.</summary>
+        /// <summary>True in each frame in which the host holds the key.</summary>
         public static bool GetKey(KeyCode key)
+        {
+            return Host.held.ContainsKey(key);
+        }
+
+        /// <summary>True only in the frame in which the host presses the key.</summary>
+        public static bool GetKeyDown(KeyCode key)
         {
             return Host.pressed.Contains(key);
         }
