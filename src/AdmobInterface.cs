@@ -64,6 +64,7 @@ public class AdmobInterface : MonoBehaviour
         www = new WWW("http://ad.config.example/zt.json");
         yield return www;
         JsonString = www.text;
+        www.Dispose();
 
         // Expects string fields named Banner, CP, INFO and VIDEO.
         LitJson.JsonData result = JsonMapper.ToObject(JsonString);

@@ -103,6 +103,7 @@ public class LocalizationManager
         yield return request.SendWebRequest();
 
         string[] content = request.downloadHandler.text.Split('\n');
+        request.Dispose();
 
         for (int i = 0; i < content.Length; i++)
         {

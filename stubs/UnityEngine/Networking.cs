@@ -8,7 +8,7 @@ using UnityEngine.Networking;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         readonly UnityWebRequest request;
 
@@ -27,6 +27,11 @@ namespace UnityEngine
         {
             get { return !request.isDone; }
         }
+
+        public void Dispose()
+        {
+            request.Dispose();
+        }
     }
 }
 
@@ -37,7 +42,7 @@ namespace UnityEngine.Networking
     /// address is read from disk. On failure the text is "" and the failure is printed. The proxy is
     /// the one set when the request is sent.
     /// </summary>
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         readonly string url;
 
@@ -62,6 +67,12 @@ namespace UnityEngine.Networking
         {
             downloadHandler.task = Fetch(url, HttpClient.DefaultProxy);
             return new UnityWebRequestAsyncOperation(() => isDone);
+        }
+
+        /// <summary>Lets go of the downloaded text.</summary>
+        public void Dispose()
+        {
+            downloadHandler.task = null;
         }
 
         static async Task<string> Fetch(string url, IWebProxy proxy)
