@@ -69,12 +69,12 @@ public class AdmobInterface : MonoBehaviour
         // Expects string fields named Banner, CP, INFO and VIDEO.
         LitJson.JsonData result = JsonMapper.ToObject(JsonString);
 
-        string resultBanner = (string)result["Banner"];
-        string resultCP     = (string)result["CP"];
-        string resultINFO   = (string)result["INFO"];
-        string resultVIDEO  = (string)result["VIDEO"];
+        string resultBanner = result.ContainsKey("Banner") && result["Banner"] != null ? (string)result["Banner"] : null;
+        string resultCP     = result.ContainsKey("CP") && result["CP"] != null ? (string)result["CP"] : null;
+        string resultINFO   = result.ContainsKey("INFO") && result["INFO"] != null ? (string)result["INFO"] : null;
+        string resultVIDEO  = result.ContainsKey("VIDEO") && result["VIDEO"] != null ? (string)result["VIDEO"] : null;
 
-        // A null or empty field keeps the current value rather than switching that ad kind off.
+        // A missing, null or empty field keeps the current value rather than switching that ad kind off.
         if (resultBanner != null && !resultBanner.Equals("")) {
             Banner = resultBanner;
         }

@@ -42,7 +42,7 @@ public class AdTests
 
         Scene.Reset();
         ad = new GameObject("AdmobInterface").AddComponent<AdmobInterface>();
-        Scene.RunUntil(() => Scene.Output.Contains("KeyNotFoundException"));
+        Scene.RunUntil(() => Scene.Output.Contains("VIDEO:"));
 
         Assert.Contains("GET http://ad.config.example/zt.json failed", Scene.Output);
         Assert.Equal(new[] { "CSJ", "CSJ", "CSJ", "CSJ" }, new[] { ad.Banner, ad.CP, ad.INFO, ad.VIDEO });
