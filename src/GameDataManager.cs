@@ -40,8 +40,7 @@ public class GameDataManager
             return 0;
         }
 
-        string temp = json;
-        jsonData = JsonUtility.FromJson<JsonData>(temp);
+        jsonData = JsonUtility.FromJson<JsonData>(json);
         jsonDataList.Add(jsonData);
 
         return 1;
@@ -54,9 +53,8 @@ public class GameDataManager
             return 0;
         }
 
-        string temp = json;
         // Replaces any earlier config rather than merging into it.
-        stageConfig = JsonUtility.FromJson<StageConfigData>(temp);
+        stageConfig = JsonUtility.FromJson<StageConfigData>(json);
 
         return 1;
     }

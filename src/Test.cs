@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 public class Test : MonoBehaviour
@@ -19,10 +18,9 @@ public class Test : MonoBehaviour
 
     public void JsonData()
     {
-        List<JsonData> tempData = GameDataManager.Instance.jsonDataList;
         // This assigns the manager's list itself, not a copy, so later UpdateData calls also
         // appear in the asset.
-        jsonData.jsonDataGrounp = tempData;
+        jsonData.jsonDataGrounp = GameDataManager.Instance.jsonDataList;
     }
 
     public void StageConfig()
