@@ -60,11 +60,11 @@ public class LocalizationManager
         // back to GetLanguage.
         language = string.IsNullOrEmpty(PlayerPrefs.GetString("Language")) ? GetLanguage() : PlayerPrefs.GetString("Language");
 
-        var tmp = Resources.Load<TextAsset>(language);
+        var textAsset = Resources.Load<TextAsset>(language);
         // Lines are split on '\n' only. A line without '=' is skipped, and for a duplicate key the
         // first value wins. Only the text between the first and second '=' is kept, so "a=b=c"
         // stores "b".
-        string[] content = tmp.text.Split('\n');
+        string[] content = textAsset.text.Split('\n');
         for (int i = 0; i < content.Length; i++)
         {
             if (content[i] != null)
