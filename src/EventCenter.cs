@@ -10,7 +10,7 @@ public class EventCenter
     /// type, which is what lets the add, remove and broadcast methods cast the chain back. The
     /// dictionary is static, so a listener stays registered until it is removed.
     /// </summary>
-    private static Dictionary<EventType, Delegate> m_MeassageAction = new Dictionary<EventType, Delegate>();
+    private static Dictionary<EventType, Delegate> m_MessageAction = new Dictionary<EventType, Delegate>();
 
     #region enevtType.脚本文件.方法名，如PEventType.EventCenter.AddListener
     /// <summary>
@@ -23,7 +23,7 @@ public class EventCenter
         OnListenerAdding(eventType, callBack);
         // OnListenerAdding has already put the key in place. Casting a null chain gives null, and
         // null + callBack gives just callBack, so the first listener starts the chain.
-        m_MeassageAction[eventType] = (CallBack)m_MeassageAction[eventType] + callBack;
+        m_MessageAction[eventType] = (CallBack)m_MessageAction[eventType] + callBack;
     }
 
     /// <summary>
@@ -35,7 +35,7 @@ public class EventCenter
     public static void AddListener<T>(EventType eventType, CallBack<T> callBack)
     {
         OnListenerAdding(eventType, callBack);
-        m_MeassageAction[eventType] = (CallBack<T>)m_MeassageAction[eventType] + callBack;
+        m_MessageAction[eventType] = (CallBack<T>)m_MessageAction[eventType] + callBack;
     }
 
     /// <summary>
@@ -47,13 +47,13 @@ public class EventCenter
     {
         // Adding the key with a null chain stops the indexer in the caller from throwing for an
         // event that has no listeners yet.
-        if (!m_MeassageAction.ContainsKey(eventType))
+        if (!m_MessageAction.ContainsKey(eventType))
         {
-            m_MeassageAction.Add(eventType, null);  //如果没有该事件码，则创建该事件消息，默认委托为null
+            m_MessageAction.Add(eventType, null);  //如果没有该事件码，则创建该事件消息，默认委托为null
         }
 
         //如果该事件交互方法和要添加的方法类型不同则抛出异常
-        Delegate d = m_MeassageAction[eventType];
+        Delegate d = m_MessageAction[eventType];
         // Combining delegates of different types would fail at runtime anyway. Failing here names
         // the event and both types.
         if (d != null && d.GetType() != callBack.GetType())
@@ -73,7 +73,7 @@ public class EventCenter
         OnListenerRemoving(eventType, callBack);
         // Subtracting a handler that is not in the chain leaves the chain unchanged. Removing the
         // last handler gives null, which OnListenerRemoved then clears away.
-        m_MeassageAction[eventType] = (CallBack)m_MeassageAction[eventType] - callBack;
+        m_MessageAction[eventType] = (CallBack)m_MessageAction[eventType] - callBack;
         //当移除监听后，发现该事件码下没有任何方法了，则移除该事件
         OnListenerRemoved(eventType);
     }
@@ -88,7 +88,7 @@ public class EventCenter
     {
         //当移除监听时检查
         OnListenerRemoving(eventType, callBack);
-        m_MeassageAction[eventType] = (CallBack<T>)m_MeassageAction[eventType] - callBack;
+        m_MessageAction[eventType] = (CallBack<T>)m_MessageAction[eventType] - callBack;
         //当移除监听后，发现该事件码下没有任何方法了，则移除该事件
         OnListenerRemoved(eventType);
     }
@@ -101,7 +101,7 @@ public class EventCenter
     {
         Delegate d;
         // Broadcasting an event with no listeners does nothing; only a type mismatch throws.
-        if (m_MeassageAction.TryGetValue(eventType, out d))
+        if (m_MessageAction.TryGetValue(eventType, out d))
         {
             CallBack callBack = d as CallBack;
             if (callBack != null)
@@ -118,7 +118,7 @@ public class EventCenter
     public static void BroadCast<T>(EventType eventType, T arg)
     {
         Delegate d;
-        if (m_MeassageAction.TryGetValue(eventType, out d))
+        if (m_MessageAction.TryGetValue(eventType, out d))
         {
             // The T inferred here must match the T used in AddListener exactly. For example,
             // BroadCast(e, 5) infers int and throws if the listeners are CallBack<long>.
@@ -142,9 +142,9 @@ public class EventCenter
     {
         // Removing from an unknown event, from an empty chain, or with another delegate type
         // throws instead of being ignored.
-        if (m_MeassageAction.ContainsKey(eventType))
+        if (m_MessageAction.ContainsKey(eventType))
         {
-            Delegate d = m_MeassageAction[eventType];
+            Delegate d = m_MessageAction[eventType];
             //如果该事件没有对应的委托方法
             if (d == null)
             {
@@ -169,9 +169,9 @@ public class EventCenter
     {
         // Dropping the empty key lets a later listener with a different delegate type register
         // under this event.
-        if (m_MeassageAction[eventType] == null)
+        if (m_MessageAction[eventType] == null)
         {
-            m_MeassageAction.Remove(eventType);
+            m_MessageAction.Remove(eventType);
         }
     }
     #endregion

@@ -7,15 +7,15 @@ public class UICamera : MonoBehaviour
     public GameObject canvas;
 
     private float screenHeight;
-    private float screenWidht;
+    private float screenWidth;
 
     void Start()
     {
         canvas = GameObject.Find("Canvas");
         screenHeight = Screen.height;
-        screenWidht = Screen.width;
+        screenWidth = Screen.width;
         // On a landscape screen, panels are rotated 90° and the reference size becomes 1136×640.
-        if (screenWidht > screenHeight)
+        if (screenWidth > screenHeight)
         {
             ChangeDirection();
             ChangeScaleFactor(1136, 640);
@@ -47,9 +47,9 @@ public class UICamera : MonoBehaviour
     private void ChangeScaleFactor(int width, int height)
     {
         float scale = screenHeight / height;
-        if (screenWidht < (scale * width))
+        if (screenWidth < (scale * width))
         {
-            scale = screenWidht / width;
+            scale = screenWidth / width;
         }
         canvas.GetComponent<CanvasScaler>().scaleFactor = scale;
     }
